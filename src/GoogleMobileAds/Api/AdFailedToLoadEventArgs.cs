@@ -1,0 +1,14 @@
+using System;
+
+namespace GoogleMobileAds.Api {
+public class AdFailedToLoadEventArgs : EventArgs {
+    public string Message {
+        get;
+        set;
+    }
+    
+    public AdFailedToLoadEventArgs() : base()
+    {
+    }
+}
+}

@@ -10,5 +10,6 @@ public class EveryPlayMgr : MonoBehaviour {
 
     public void SetRecoding() {
         recodingChk = !recodingChk;
+        PlayerPrefs.SetInt("RecondingCheck", recodingChk ? 1 : 0);
     }
 }

@@ -143,6 +143,9 @@ public class GUIMgr : MonoBehaviour {
         go.transform.FindChild("Panel").FindChild("MUSIC_OFF").GetComponentInChildren<UILabel>().color = !SoundManager.OnBGM ? Color.white : Color.gray;
         go.transform.FindChild("Panel").FindChild("FX_ON").GetComponentInChildren<UILabel>().color = SoundManager.OnFX ? Color.white : Color.gray;
         go.transform.FindChild("Panel").FindChild("FX_OFF").GetComponentInChildren<UILabel>().color = !SoundManager.OnFX ? Color.white : Color.gray;
+        go.transform.FindChild("Panel").FindChild("CONTROL_BASE").GetComponentInChildren<UILabel>().color = PlayerPrefs.GetInt("CONTROLMODE").Equals(0) ? Color.white : Color.gray;
+        go.transform.FindChild("Panel").FindChild("CONTROL_1").GetComponentInChildren<UILabel>().color = PlayerPrefs.GetInt("CONTROLMODE").Equals(1) ? Color.white : Color.gray;
+        go.transform.FindChild("Panel").FindChild("CONTROL_2").GetComponentInChildren<UILabel>().color = PlayerPrefs.GetInt("CONTROLMODE").Equals(2) ? Color.white : Color.gray;
     }
 
     void OnMusicOn() {
@@ -198,6 +201,7 @@ public class GUIMgr : MonoBehaviour {
     }
 
     void OnRateApp() {
+        Application.OpenURL("market://details?id=com.example.notalone");
     }
 
     void onExitOption() {

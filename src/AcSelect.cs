@@ -161,6 +161,6 @@ public class AcSelect : MonoBehaviour
 	
 	public void On_Click_Mail()
 	{
-		
+		Application.OpenURL("mailto:YOUR_SUPPORT_MAIL");
 	}
 }

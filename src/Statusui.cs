@@ -90,6 +90,7 @@ public class StatusUI : MonoBehaviour {		//플레이어가 죽었을때 일어�
 		
 	}
 	private void OnSharePost () {
+		Application.OpenURL("https://www.facebook.com/sharer/sharer.php?u=https://www.facebook.com/Notalonegame/");
 	}
 	
 	void OnTutoBtn(){

@@ -1,0 +1,8 @@
+// Stand-in for 2D Toolkit's text mesh: it holds its text and colour.
+using UnityEngine;
+
+public class tk2dTextMesh : MonoBehaviour
+{
+    public string text = "";
+    public Color color = Color.white;
+}

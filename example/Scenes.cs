@@ -216,12 +216,12 @@ public static class Scenes
         Status("AdsLifeBtn", screen, 640, 680);
         Status("LifeExitBtn", screen, 500, 680);
         Status("RecordBtn", screen, 1080, 680);
-        Status("TestVungleBtn", screen, 780, 680);
         GameObject pause = Go("AC_Pause", cam, false);
         Status("Resume", pause, 640, 500);
         Status("Restart", pause, 640, 400);
         Status("Select", pause, 640, 300);
         Status("Quit", pause, 640, 200);
+        Status("TestVungleBtn", pause, 840, 200);
         GameObject pause2 = Go("AC_Pause2", cam, false);
         Status("Sure", pause2, 540, 300);
         Status("NotQuit", pause2, 740, 300);

@@ -32,7 +32,6 @@ static class Play
     {
         foreach (string command in commands) Program.Run(command);
         string log = output.ToString();
-        if (log.Contains("Exception")) System.IO.File.WriteAllText("/tmp/exc.log", log);
         Assert.DoesNotContain("Exception", log);
         return log;
     }

@@ -112,6 +112,10 @@ public class StageTests
         Run("hit DropSet/SpikeDrop DropSet/Wall");
         Assert.Equal(1, Tr("DropSet/SpikeDrop").localPosition.y);
 
-        Assert.True(Get<Animator>("magma/magmabubble").GetBool("Is Pop"));
+        Animator bubble = Get<Animator>("magma/magmabubble");
+        for (float end = Time.time + 2; !bubble.GetBool("Is Pop") && Time.time < end; ) Run("wait 0.05");
+        Assert.True(bubble.GetBool("Is Pop"));
+        for (float end = Time.time + 1; bubble.GetBool("Is Pop") && Time.time < end; ) Run("wait 0.05");
+        Assert.True(bubble.GetBool("Is Idle"));
     }
 }

@@ -67,8 +67,8 @@ public class ClearTests
         Assert.Contains("OpenURL https://www.facebook.com/sharer/sharer.php?u=https://www.facebook.com/Notalonegame/", log);
         Assert.Equal(2, log.Split("scene scStage1-2").Length - 1);
 
-        UtilManager.instance.everyPlayMgr.SetRecoding();
-        log = Run("hit Player Soul1", "hit Player Goal", "wait 0.7", "send ReplayBtn OnShowReplay", "send NextBtn OnNextGame", "send NextBtn OnNextGame");
+        log = Start("scStage1-2", "STAGE=1 RecondingCheck=1", "hit Player Soul1", "hit Player Goal", "wait 0.7",
+                    "send ReplayBtn OnShowReplay", "send NextBtn OnNextGame", "send NextBtn OnNextGame");
         Assert.Contains("Everyplay.ShowSharingModal", log);
         Assert.Contains("IncrementAchievement ACHIEVEMENT_ID_SHARE 1", log);
         Assert.Contains("NextBtn takes no taps", log);

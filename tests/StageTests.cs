@@ -50,10 +50,9 @@ public class StageTests
         string log = Start("scStage1-2", "");
         for (int i = 0; i < 6; i++) log = Run("hit Player Spike", "wait 0.6");
         Assert.DoesNotContain("InterstitialAd.Show", log);
-        log = Run("hit Player Ball");
-        Assert.Contains("InterstitialAd.Show", log);
-        Run("wait 0.6");
-        Assert.Equal(8, log.Split("scene scStage1-2").Length - 1 + 1);
+        Assert.Contains("InterstitialAd.Show", Run("hit Player Ball"));
+        log = Run("wait 0.6");
+        Assert.Equal(8, log.Split("scene scStage1-2").Length - 1);
         Assert.NotNull(Obj("Player"));
     }
 

@@ -36,23 +36,29 @@ public class TitleTests
     [Fact]
     public void OptionsShowTheChoicesAndSwitchSoundAndControls()
     {
-        Start("scMain", "CONTROLMODE=1", "send GUIManager OnOption");
+        Start("scMain", "CONTROLMODE=1 FX=0", "send GUIManager OnOption");
         Assert.Equal(Color.white, Get<UILabel>("MUSIC_ON").color);
         Assert.Equal(Color.gray, Get<UILabel>("MUSIC_OFF").color);
+        Assert.Equal(Color.white, Get<UILabel>("FX_OFF").color);
+        Assert.Equal(Color.gray, Get<UILabel>("FX_ON").color);
         Assert.Equal(Color.white, Get<UILabel>("CONTROL_1").color);
         Assert.Equal(Color.gray, Get<UILabel>("CONTROL_BASE").color);
+        Assert.True(SoundManager.instance.FX.mute);
 
-        Run("send GUIManager OnMusicOff", "send GUIManager OnFXOff", "send GUIManager OnControlModeSet2");
+        Run("send GUIManager OnMusicOff", "send GUIManager OnFXON", "send GUIManager OnControlModeSet2");
         Assert.Equal(Color.white, Get<UILabel>("MUSIC_OFF").color);
-        Assert.Equal(Color.white, Get<UILabel>("FX_OFF").color);
+        Assert.Equal(Color.white, Get<UILabel>("FX_ON").color);
         Assert.Equal(Color.white, Get<UILabel>("CONTROL_2").color);
         Assert.Equal(Color.gray, Get<UILabel>("CONTROL_1").color);
-        Assert.True(SoundManager.instance.BGM.mute && SoundManager.instance.FX.mute);
+        Assert.True(SoundManager.instance.BGM.mute);
+        Assert.False(SoundManager.instance.FX.mute);
         Assert.Equal(0, PlayerPrefs.GetInt("BGM"));
+        Assert.Equal(1, PlayerPrefs.GetInt("FX"));
         Assert.Equal(2, PlayerPrefs.GetInt("CONTROLMODE"));
 
-        Run("send GUIManager OnMusicOn", "send GUIManager OnFXON", "send GUIManager onExitOption");
-        Assert.False(SoundManager.instance.BGM.mute || SoundManager.instance.FX.mute);
+        Run("send GUIManager OnMusicOn", "send GUIManager OnFXOff", "send GUIManager onExitOption");
+        Assert.False(SoundManager.instance.BGM.mute);
+        Assert.True(SoundManager.instance.FX.mute);
         Assert.Null(Obj("AC_Option"));
     }
 

@@ -119,7 +119,7 @@ namespace UnityEngine
 
     public class Collider2D : Component
     {
-        public bool enabled = true, isTrigger;
+        public bool isTrigger;
     }
 
     public class BoxCollider2D : Collider2D

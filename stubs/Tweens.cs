@@ -97,8 +97,7 @@ namespace Holoville.HOTween
         public static Tweener To(object target, float duration, TweenParms parms)
         {
             System.Reflection.PropertyInfo p = target.GetType().GetProperty(parms.prop);
-            object end = parms.value is Vector2 ? (Vector3)(Vector2)parms.value : parms.value;
-            new TweenCore(target, duration, end, () => p.GetValue(target), v => p.SetValue(target, v))
+            new TweenCore(target, duration, parms.value, () => p.GetValue(target), v => p.SetValue(target, v))
             { loops = parms.loops, yoyo = parms.yoyo, onComplete = parms.onComplete };
             return new Tweener();
         }

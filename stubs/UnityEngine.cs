@@ -242,6 +242,7 @@ namespace UnityEngine
         internal IEnumerator routine;
         internal string name;
         internal float due;
+        internal int frame;
         internal bool stopped;
     }
 
@@ -363,6 +364,7 @@ namespace UnityEngine
         internal static List<Coroutine> routines = new List<Coroutine>(), invokes = new List<Coroutine>();
         internal static string pendingLevel;
         internal static bool building;
+        static int frameCount;
         static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 
         public static IEnumerable<GameObject> Objects { get { return objects.Where(go => go); } }
@@ -402,7 +404,7 @@ namespace UnityEngine
             foreach (MonoBehaviour b in live) if (b.started && Runs(b)) Call(b, "Update");
             foreach (Coroutine c in routines.ToArray())
                 if (!c.owner || !c.owner.gameObject.activeInHierarchy || c.stopped) routines.Remove(c);
-                else if (Time.time >= c.due) Resume(c);
+                else if (c.frame < frameCount && Time.time >= c.due) Resume(c);
             foreach (Coroutine c in invokes.Where(c => Time.time >= c.due).ToArray())
             {
                 invokes.Remove(c);
@@ -411,6 +413,7 @@ namespace UnityEngine
             foreach (Object o in toDestroy.ToArray()) Destroyed(o);
             toDestroy.Clear();
             Time.time += Time.deltaTime;
+            frameCount++;
             if (pendingLevel != null) { string level = pendingLevel; pendingLevel = null; Load(level); }
         }
 
@@ -493,7 +496,8 @@ namespace UnityEngine
             catch (Exception e) { Print(e); }
             if (!more || c.stopped) { routines.Remove(c); return; }
             WaitForSeconds wait = c.routine.Current as WaitForSeconds;
-            c.due = Time.time + (wait != null ? wait.seconds : Time.deltaTime / 2);
+            c.frame = frameCount;
+            c.due = Time.time + (wait != null ? wait.seconds : 0);
         }
 
         internal static MethodInfo Method(Type type, string name, int args)

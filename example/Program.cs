@@ -121,7 +121,8 @@ public static class Program
         if (!a || !b) return;
         Collider2D ca = a.GetComponent<Collider2D>(), cb = b.GetComponent<Collider2D>();
         if (ca == null || cb == null) { Console.WriteLine("both need a 2D collider"); return; }
-        if (!enter) Engine.Step(() => Both(a, b, "OnTriggerExit2D", cb, ca));
+        if (!enter && (ca.isTrigger || cb.isTrigger)) Engine.Step(() => Both(a, b, "OnTriggerExit2D", cb, ca));
+        else if (!enter) Engine.Step(() => Both(a, b, "OnCollisionExit2D", new Collision2D { collider = cb }, new Collision2D { collider = ca }));
         else if (ca.isTrigger || cb.isTrigger) Engine.Step(() => Both(a, b, "OnTriggerEnter2D", cb, ca));
         else Engine.Step(() => Both(a, b, "OnCollisionEnter2D", new Collision2D { collider = cb }, new Collision2D { collider = ca }));
     }

@@ -15,9 +15,8 @@ public class GPGSMgr : MonoBehaviour {
 
     public void ShowAchievements() {
         Social.localUser.Authenticate((bool success) => {
+            Social.ShowAchievementsUI();
         });
-
-        Social.ShowAchievementsUI();
     }
 
     public void SetAchieveUnlock(string ID) {

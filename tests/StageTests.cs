@@ -71,6 +71,21 @@ public class StageTests
         Assert.Contains("LogEvent DIE scStage1-2 Water 1", log);
     }
 
+    class CollisionExit : MonoBehaviour
+    {
+        public Collider2D from;
+        void OnCollisionExit2D(Collision2D coll) { from = coll.collider; }
+    }
+
+    [Fact]
+    public void PartingTwoBodiesEndsTheirCollision()
+    {
+        Start("scStage1-2", "", "wait 0.1");
+        CollisionExit exit = Obj("Player").AddComponent<CollisionExit>();
+        Run("part Player MoveGround");
+        Assert.Same(Get<Collider2D>("MoveGround"), exit.from);
+    }
+
     [Fact]
     public void ButtonsOpenTheirBarsAndTimeButtonsCloseThemAgain()
     {

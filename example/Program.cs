@@ -121,10 +121,10 @@ public static class Program
         if (!a || !b) return;
         Collider2D ca = a.GetComponent<Collider2D>(), cb = b.GetComponent<Collider2D>();
         if (ca == null || cb == null) { Console.WriteLine("both need a 2D collider"); return; }
-        if (!enter && (ca.isTrigger || cb.isTrigger)) Engine.Step(() => Both(a, b, "OnTriggerExit2D", cb, ca));
-        else if (!enter) Engine.Step(() => Both(a, b, "OnCollisionExit2D", new Collision2D { collider = cb }, new Collision2D { collider = ca }));
-        else if (ca.isTrigger || cb.isTrigger) Engine.Step(() => Both(a, b, "OnTriggerEnter2D", cb, ca));
-        else Engine.Step(() => Both(a, b, "OnCollisionEnter2D", new Collision2D { collider = cb }, new Collision2D { collider = ca }));
+        bool trigger = ca.isTrigger || cb.isTrigger;
+        string message = (trigger ? "OnTrigger" : "OnCollision") + (enter ? "Enter2D" : "Exit2D");
+        if (trigger) Engine.Step(() => Both(a, b, message, cb, ca));
+        else Engine.Step(() => Both(a, b, message, new Collision2D { collider = cb }, new Collision2D { collider = ca }));
     }
 
     static void Both(GameObject a, GameObject b, string message, object toA, object toB)

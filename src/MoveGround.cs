@@ -4,7 +4,7 @@ using DG.Tweening;
 
 public class MoveGround : MonoBehaviour {
 
-	PlayerCtrl playerTr;
+	PlayerCtrl pCtrl;
 
 	[HideInInspector]
 	public bool pGroundChk;
@@ -18,8 +18,8 @@ public class MoveGround : MonoBehaviour {
 	bool trap;
 
 	void Start () {
-		playerTr = GameObject.FindGameObjectWithTag ("PLAYER").GetComponent<PlayerCtrl> ();
-		if (playerTr.playerState && !trapChk && !playerMoveStart) {
+		pCtrl = GameObject.FindGameObjectWithTag ("PLAYER").GetComponent<PlayerCtrl> ();
+		if (pCtrl.playerState && !trapChk && !playerMoveStart) {
 			if (leftRightChk) {
 				transform.rigidbody2D.velocity = Vector2.right * moveSpeed;
 			} 
@@ -30,13 +30,13 @@ public class MoveGround : MonoBehaviour {
 	}
 	
 	void Update () {
-		if(playerTr.playerState){
-			if(!playerTr.moveGround){
+		if(pCtrl.playerState){
+			if(!pCtrl.moveGround){
 				pGroundChk = false;
 			}
 
 			if(playerMoveStart){
-				if(playerTr.firstJump){
+				if(pCtrl.firstJump){
 					if(leftRightChk){
 						transform.rigidbody2D.velocity = Vector2.right * moveSpeed;
 					}
@@ -65,9 +65,9 @@ public class MoveGround : MonoBehaviour {
 	}
 
 	void OnCollisionEnter2D(Collision2D coll){
-		if (playerTr != null) {
+		if (pCtrl != null) {
 			if (coll.gameObject.tag == "PLAYER") {
-				if(playerTr.transform.position.y > transform.position.y){
+				if(pCtrl.transform.position.y > transform.position.y){
 					StartCoroutine("TrapGround");
 				}
 			}
@@ -78,17 +78,17 @@ public class MoveGround : MonoBehaviour {
 		if (returnChk) {
 			if (coll.gameObject.name == "Wall" && coll.transform.IsChildOf(transform.parent)) {
 				moveSpeed *= -1;
-				if (playerTr != null) {
+				if (pCtrl != null) {
 					if (leftRightChk) {
 						transform.rigidbody2D.velocity = Vector2.right * moveSpeed;
 						if (pGroundChk) {
-							playerTr.rigidbody2D.velocity = transform.rigidbody2D.velocity;
+							pCtrl.rigidbody2D.velocity = transform.rigidbody2D.velocity;
 						}
 					} 
 					if (upDownChk) {
 						transform.rigidbody2D.velocity = Vector2.up * moveSpeed;
 						if (pGroundChk) {
-							playerTr.rigidbody2D.velocity = transform.rigidbody2D.velocity;
+							pCtrl.rigidbody2D.velocity = transform.rigidbody2D.velocity;
 						}
 					}
 				}

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class TouchBtn : MonoBehaviour 
 {
-	PlayerCtrl moveBtn;
+	PlayerCtrl pCtrl;
 	GUIMgr guiMgr;
 
 	Vector2 firstPos;
@@ -31,7 +31,7 @@ public class TouchBtn : MonoBehaviour
 		//씬 구분해야함
 		if(!Application.loadedLevelName.Equals("scSelect") && !Application.loadedLevelName.Equals("scMain"))
 		{
-			moveBtn = GameObject.Find("Player").GetComponent<PlayerCtrl>();
+			pCtrl = GameObject.Find("Player").GetComponent<PlayerCtrl>();
 		
 			GameObject moveMode = GameObject.FindGameObjectWithTag("TOUCHCAMERA").transform.FindChild("AC_Btn").FindChild("Panel").gameObject;
 			
@@ -71,11 +71,11 @@ public class TouchBtn : MonoBehaviour
 		//키보드 조작
 		if(Input.GetKeyDown(KeyCode.LeftArrow))
 		{
-			moveBtn.PlayerJump(-1);
+			pCtrl.PlayerJump(-1);
 		}
 		else if(Input.GetKeyDown(KeyCode.RightArrow))
 		{
-			moveBtn.PlayerJump(1);
+			pCtrl.PlayerJump(1);
 		}
 		
 		
@@ -95,12 +95,12 @@ public class TouchBtn : MonoBehaviour
 					
 					if(hit.collider.gameObject.name == "LeftBtn")
 					{
-						moveBtn.PlayerJump(-1);
+						pCtrl.PlayerJump(-1);
 					}
 					
 					if(hit.collider.gameObject.name == "RightBtn")
 					{
-						moveBtn.PlayerJump(1);
+						pCtrl.PlayerJump(1);
 					}
 					
 				}
@@ -262,12 +262,12 @@ public class TouchBtn : MonoBehaviour
 			{
 				if(hit.collider.gameObject.name == "LeftBtn")
 				{
-					moveBtn.PlayerJump(-1);
+					pCtrl.PlayerJump(-1);
 				}
 				
 				if(hit.collider.gameObject.name == "RightBtn")
 				{
-					moveBtn.PlayerJump(1);
+					pCtrl.PlayerJump(1);
 				}
 			}
 			//땟을때

@@ -4,7 +4,7 @@ public class PushButton : MonoBehaviour {
 
 	SoundManager soundMgr;
 	bool BtnCheck;
-	bool bTemp;
+	bool bOpenChk;
 	public GameObject[] slideBar;
 	BoxCollider2D boxCollider;
 	float speed = 5;
@@ -17,7 +17,7 @@ public class PushButton : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if (bTemp) {
+		if (bOpenChk) {
 			for(int i=0; i<slideBar.Length;i++){
 				slideBar[i].transform.FindChild("slide").localPosition += Vector3.up*(Time.deltaTime*-speed);
 			}
@@ -26,7 +26,7 @@ public class PushButton : MonoBehaviour {
 					for(int i=0; i<slideBar.Length;i++){
 						slideBar[i].transform.FindChild("slide").localPosition = Vector3.up*-5;
 					}
-					bTemp = false;
+					bOpenChk = false;
 				}
 			}
 		}
@@ -45,7 +45,7 @@ public class PushButton : MonoBehaviour {
 				transform.FindChild("Button2").transform.localPosition = Vector3.zero;
 				boxCollider.center = Vector2.zero;
 				BtnCheck = true;
-				bTemp = true;
+				bOpenChk = true;
 			}
 		}
 	}

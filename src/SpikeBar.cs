@@ -9,7 +9,7 @@ public class SpikeBar : MonoBehaviour {
 	public float upSpeed = 2f;
 	float timer = 0;
 	float waitingTime = 1;
-	float fTemp = 2;
+	float upWaitTime = 2;
 	bool gChk;
 	
 	public bool pGroundChk;
@@ -29,11 +29,11 @@ public class SpikeBar : MonoBehaviour {
 				
 				
 				if (timer > waitingTime) {
-					fTemp--;
+					upWaitTime--;
 					timer = 0;
 				}
 				
-				if (fTemp <= 0) {
+				if (upWaitTime <= 0) {
 					if (pGroundChk) {
 						pCtrl.transform.position += Vector3.up * Time.deltaTime * upSpeed;
 					}
@@ -44,7 +44,7 @@ public class SpikeBar : MonoBehaviour {
 				if (transform.localPosition.y >= 0) {
 					transform.localPosition = Vector3.zero;
 					startWaitTime = waitTime;
-					fTemp = 2;
+					upWaitTime = 2;
 					gChk = false;
 				}
 			}

@@ -6,8 +6,8 @@ public class magmabubble : MonoBehaviour
 	private Transform magma;
 	private Transform magmacol;
 	
-	private float why_x;
-	private float why_y;
+	private float rise_x;
+	private float rise_y;
 	
 	private float magma_x;
 	private float magma_y;
@@ -36,11 +36,11 @@ public class magmabubble : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
-		why_y = Mathf.Abs(magmacol.transform.localPosition.y- transform.localPosition.y);
+		rise_y = Mathf.Abs(magmacol.transform.localPosition.y- transform.localPosition.y);
 	
 		transform.localPosition = new Vector2(transform.localPosition.x,transform.localPosition.y + upSpeed * Time.deltaTime);
 		
-		if(why_y > magma_y && upSpeed != 0)
+		if(rise_y > magma_y && upSpeed != 0)
 		{
 			upSpeed = 0;
 			transform.localPosition = new Vector2(transform.localPosition.x,magma_y);

@@ -52,7 +52,7 @@ public class AdsMgr : MonoBehaviour {
             }
         }
         else if (result.Equals(ShowResult.Failed)) {
-            VungleMgr.Instance.ShowVideoVangle();
+            VungleMgr.Instance.ShowVideoVungle();
         }
     }
 }

@@ -130,6 +130,6 @@ public class StatusUI : MonoBehaviour {		//플레이어가 죽었을때 일어�
 	}
 
 	public void SetTestVungle(){
-		VungleMgr.Instance.ShowVideoVangle ();
+		VungleMgr.Instance.ShowVideoVungle ();
 	}
 }

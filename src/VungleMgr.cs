@@ -22,7 +22,7 @@ public class VungleMgr : MonoBehaviour {
         Vungle.onAdFinishedEvent -= AdFinishedHandler;
     }
 
-    public void ShowVideoVangle() {
+    public void ShowVideoVungle() {
         Vungle.playAd();
     }
 

@@ -96,20 +96,18 @@ public class Goal : MonoBehaviour {
         GameObject.FindGameObjectWithTag("TOUCHCAMERA").transform.FindChild("AC_Screen").gameObject.SetActive(false);
         GameObject.FindGameObjectWithTag("TOUCHCAMERA").transform.FindChild("AC_Clear").gameObject.SetActive(true);
         GameObject.FindGameObjectWithTag("MainCamera").GetComponent<BlurEffect>().enabled = true;
-        GameObject.Find("GetStar").GetComponent<UISprite>().fillAmount = (float)GameMgr.nSoul / 3f;
+        GameObject.Find("GetStar").GetComponent<UISprite>().fillAmount = GameMgr.nSoul / 3f;
         Invoke("StopReplayRecording", 0.8f);
 
         int allSoulCnt = 0;
-        int tmp = 0;
         for (int i = 0; i <= FileSaveLoad.LoadStage(); i++)
         {
-            tmp = PlayerPrefs.GetInt(GameMgr.stage[i]);
-            allSoulCnt += tmp;
+            allSoulCnt += PlayerPrefs.GetInt(GameMgr.stage[i]);
         }
         //모든 스테이지에서 획득한 영혼의 수 보고.
-        UtilManager.instance.gpgsMgr.SetAchieveUnlock("ACHIEVEMENT_ID_SOULS_120", (float)allSoulCnt, 120f);
-        UtilManager.instance.gpgsMgr.SetAchieveUnlock("ACHIEVEMENT_ID_SOULS_240", (float)allSoulCnt, 240f);
-        UtilManager.instance.gpgsMgr.SetAchieveUnlock("ACHIEVEMENT_ID_SOULS_360", (float)allSoulCnt, 360f);
+        UtilManager.instance.gpgsMgr.SetAchieveUnlock("ACHIEVEMENT_ID_SOULS_120", allSoulCnt, 120f);
+        UtilManager.instance.gpgsMgr.SetAchieveUnlock("ACHIEVEMENT_ID_SOULS_240", allSoulCnt, 240f);
+        UtilManager.instance.gpgsMgr.SetAchieveUnlock("ACHIEVEMENT_ID_SOULS_360", allSoulCnt, 360f);
 
         //최대 스테이지에 도달했을 때
         if (FileSaveLoad.LoadStage() >= 120)

@@ -13,7 +13,7 @@ public class scStage : MonoBehaviour
 		//스테이지 번호, 획득한 영혼, 잠김 표시
 		int stageNum = System.Array.IndexOf(GameMgr.stage, gameObject.name);
 		myLabel.text = (stageNum % 24 + 1).ToString();
-		myStar.fillAmount = (float)PlayerPrefs.GetInt(gameObject.name) / 3f;
+		myStar.fillAmount = PlayerPrefs.GetInt(gameObject.name) / 3f;
 		if(stageNum > FileSaveLoad.LoadStage())
 		{
 			myBg.alpha = 0.3f;

@@ -26,7 +26,7 @@ public class AcSelect : MonoBehaviour
 	public void On_Click_Life ()
 	{
 		objAdsPanel.SetActive(true);
-		GameObject uiTouch = GameObject.FindGameObjectWithTag("TOUCHCAMERA").gameObject;
+		GameObject uiTouch = GameObject.FindGameObjectWithTag("TOUCHCAMERA");
 		uiTouch.GetComponent<TouchBtn>().charChk = true;
 	}
 
@@ -101,7 +101,7 @@ public class AcSelect : MonoBehaviour
 	{
 		objTimePanel.SetActive(chk);
 		
-		GameObject uiTouch = GameObject.FindGameObjectWithTag("TOUCHCAMERA").gameObject;
+		GameObject uiTouch = GameObject.FindGameObjectWithTag("TOUCHCAMERA");
 		uiTouch.GetComponent<TouchBtn>().charChk = !chk;
 	}
 

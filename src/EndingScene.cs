@@ -18,7 +18,7 @@ public class EndingScene : MonoBehaviour {
 
         if (Application.loadedLevelName.Equals("scEnding"))
         {
-            endingPanel = GameObject.FindGameObjectWithTag("TOUCHCAMERA2").transform.FindChild("AC_Ending").transform.FindChild("EndingPanel").GetComponent<Transform>();
+            endingPanel = GameObject.FindGameObjectWithTag("TOUCHCAMERA2").transform.FindChild("AC_Ending").FindChild("EndingPanel");
         }
     }
 

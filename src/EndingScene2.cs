@@ -21,7 +21,7 @@ public class EndingScene2 : MonoBehaviour {
 
         edCount = 0;
 
-        endingPanel = GameObject.FindGameObjectWithTag("TOUCHCAMERA2").transform.FindChild("AC_Ending").transform.FindChild("EndingPanel").GetComponent<Transform>();
+        endingPanel = GameObject.FindGameObjectWithTag("TOUCHCAMERA2").transform.FindChild("AC_Ending").FindChild("EndingPanel");
 
     }
 

@@ -18,7 +18,7 @@ public class GUIMgr : MonoBehaviour {
     void Start () {
         opCount = 0;
         if(Application.loadedLevelName.Equals("scMain")) {
-            openingPanel = GameObject.FindGameObjectWithTag("TOUCHCAMERA").transform.FindChild("AC_Opening").transform.FindChild("OpeningPanel").GetComponent<Transform>();
+            openingPanel = GameObject.FindGameObjectWithTag("TOUCHCAMERA").transform.FindChild("AC_Opening").FindChild("OpeningPanel");
         }
     }
 

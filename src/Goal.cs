@@ -24,7 +24,7 @@ public class Goal : MonoBehaviour {
         soundMgr = GameObject.Find("SoundManager").GetComponent<SoundManager>();
         player = GameObject.FindGameObjectWithTag("PLAYER");
         clearChk = false;
-        sprite = transform.FindChild("exit_effect").GetComponent<Transform>();
+        sprite = transform.FindChild("exit_effect");
         missed = GameObject.Find("Missed").GetComponent<UILabel>();
     }
 

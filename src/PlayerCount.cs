@@ -15,7 +15,7 @@ public class PlayerCount : MonoBehaviour {
 	}
 
 	void Update () {
-		if (GameObject.Find ("Player").gameObject.GetComponent<PlayerCtrl> ().waterChk) {
+		if (GameObject.Find ("Player").GetComponent<PlayerCtrl> ().waterChk) {
 			if (count > 0 && count <= 5) {
 				text.color = new Color (text.color.r, text.color.g, text.color.b, 255);
 			}

@@ -61,7 +61,7 @@ public class PlayerCtrl : MonoBehaviour {			//플레이어의 조작,물리적�
 			GameObject.Find ("SceneName").GetComponent<tk2dTextMesh> ().color = new Color (0, 0, 0, fTemp - Time.deltaTime/1.5f);
 			if(fTemp <= 0.1){
 				sceneName = false;
-				Destroy(GameObject.Find ("SceneName").gameObject);
+				Destroy(GameObject.Find ("SceneName"));
 			}
 		}
 

@@ -15,7 +15,7 @@ public class SpikeBar : MonoBehaviour {
 	public bool pGroundChk;
 	
 	void Start () {
-		pCtrl = GameObject.FindGameObjectWithTag ("PLAYER").gameObject.GetComponent<PlayerCtrl>();
+		pCtrl = GameObject.FindGameObjectWithTag ("PLAYER").GetComponent<PlayerCtrl>();
 	}
 	
 	void Update () {

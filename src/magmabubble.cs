@@ -19,7 +19,7 @@ public class magmabubble : MonoBehaviour
 	{
 		_ani = GetComponent<Animator>();
 		magma = transform.parent.GetComponentInParent<Transform>();
-		magmacol = magma.transform.FindChild("magmacol").GetComponent<Transform>();
+		magmacol = magma.FindChild("magmacol");
 				
 		magma_x = Mathf.Abs(magmacol.localScale.x/2 - 0.5f);
 		magma_y = Mathf.Abs(magmacol.localScale.y/2);

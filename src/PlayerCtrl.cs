@@ -118,7 +118,7 @@ public class PlayerCtrl : MonoBehaviour {			//플레이어의 조작,물리적�
 
 	void OnTriggerEnter2D(Collider2D coll) {
 		if(playerState){
-			if(coll.collider2D.gameObject.name == "WATER"){
+			if(coll.gameObject.name == "WATER"){
 				waterChk = true;
 
 				coll.gameObject.GetComponent<WaterCtrl>().waterCheck = true;
@@ -127,12 +127,12 @@ public class PlayerCtrl : MonoBehaviour {			//플레이어의 조작,물리적�
 
 			}
 
-			if(coll.collider2D.gameObject.layer == LayerMask.NameToLayer("DIE")){
+			if(coll.gameObject.layer == LayerMask.NameToLayer("DIE")){
 				Debug.Log(coll.name);
 				playerState = false;
 				
 				Instantiate(dieEffect, this.transform.position,Quaternion.identity);
-				if(coll.collider2D.gameObject.name.Equals("Ball") || coll.collider2D.gameObject.name.Equals("magmacol")){
+				if(coll.gameObject.name.Equals("Ball") || coll.gameObject.name.Equals("magmacol")){
 					PlayerDie(DIETYPE.MAGMA);
 				} else{
 					PlayerDie(DIETYPE.SPIKE);
@@ -143,7 +143,7 @@ public class PlayerCtrl : MonoBehaviour {			//플레이어의 조작,물리적�
 
 	void OnTriggerExit2D(Collider2D coll) {
 		if(playerState){
-			if(coll.collider2D.gameObject.name == "WATER"){
+			if(coll.gameObject.name == "WATER"){
 				waterChk = false;
 				coll.gameObject.GetComponent<WaterCtrl>().waterCheck = false;
 				rigidbody2D.gravityScale = 4;

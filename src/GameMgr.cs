@@ -46,7 +46,7 @@ public class GameMgr : MonoBehaviour {
         SetChapter();
     }
 
-    public void OnLastChpater() {
+    public void OnLastChapter() {
         chapter--;
         SetChapter();
     }

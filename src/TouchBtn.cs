@@ -198,7 +198,7 @@ public class TouchBtn : MonoBehaviour
 							Debug.Log ("몇번 마우스");
 							if(gameMgr.chapter > 1)
 							{
-								gameMgr.OnLastChpater();
+								gameMgr.OnLastChapter();
 							}
 						}
 					}
@@ -382,7 +382,7 @@ public class TouchBtn : MonoBehaviour
 					{
 						if(gameMgr.chapter > 1)
 						{
-							gameMgr.OnLastChpater();
+							gameMgr.OnLastChapter();
 						}
 					}
 				}
